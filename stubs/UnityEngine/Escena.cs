@@ -11,7 +11,7 @@ namespace UnityEngine
     /// </summary>
     public static class Escena
     {
-        public static List<GameObject> objetos = new List<GameObject>();
+        internal static List<GameObject> objetos = new List<GameObject>();
 
         /// <summary>
         /// Pairs of colliders, one of them a trigger, that overlapped at the last physics step.

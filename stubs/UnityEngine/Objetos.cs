@@ -13,7 +13,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform = new Transform();
         public bool activeSelf { get; private set; } = true;
-        public List<Component> componentes = new List<Component>();
+        internal List<Component> componentes = new List<Component>();
 
         public GameObject(string name)
         {
