@@ -17,7 +17,6 @@ public class Nivel
     public FondosM Fondo;
     public ocultar Pista;
     public ColisionesPlayer Caja;
-    public GameObject Fin;
 
     public Nivel()
     {
@@ -70,8 +69,7 @@ public class Nivel
         meta.tag = "Finish";
         Colisionador(meta, 0.5f, 3.0f, true);
 
-        Fin = Objeto("AAEnd", 0.0f, -3.46f, 5.0f);
-        Fin.AddComponent<AAEnd>().Player = Jugador;
+        Objeto("AAEnd", 0.0f, -3.46f, 5.0f).AddComponent<AAEnd>().Player = Jugador;
 
         GameObject canvas = Objeto("Canvas", 0.0f, 0.0f, 0.0f);
         Mensaje = canvas.AddComponent<MensajeFinal>();

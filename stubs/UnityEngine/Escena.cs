@@ -43,7 +43,7 @@ namespace UnityEngine
         public static void Fotograma(params KeyCode[] teclas)
         {
             Input.Tomar(teclas);
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in Scripts(objetos))
             {
                 if (!script.iniciado && Activo(script))
                 {
@@ -52,18 +52,12 @@ namespace UnityEngine
                 }
             }
             Fisica();
-            foreach (MonoBehaviour script in Scripts())
-            {
-                if (Activo(script))
-                {
-                    Llamar(script, "Update");
-                }
-            }
+            Enviar(objetos, "Update");
         }
 
-        static List<MonoBehaviour> Scripts()
+        static List<MonoBehaviour> Scripts(IEnumerable<GameObject> de)
         {
-            return objetos.SelectMany(o => o.componentes).OfType<MonoBehaviour>().ToList();
+            return de.SelectMany(o => o.componentes).OfType<MonoBehaviour>().ToList();
         }
 
         static bool Activo(Behaviour componente)
@@ -83,22 +77,33 @@ namespace UnityEngine
             }
         }
 
-        static void Avisar(GameObject objeto, string mensaje, Collider2D otro)
+        /// <summary>
+        /// Sends a message to the enabled scripts of the given objects that are active.
+        /// </summary>
+        static void Enviar(IEnumerable<GameObject> a, string mensaje, params object[] argumentos)
         {
-            foreach (MonoBehaviour script in objeto.componentes.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in Scripts(a))
             {
                 if (Activo(script))
                 {
-                    Llamar(script, mensaje, otro);
+                    Llamar(script, mensaje, argumentos);
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether two spans, centred at pa and pb with lengths la and lb, overlap.
+        /// </summary>
+        static bool Cruzan(float pa, float pb, float la, float lb)
+        {
+            return System.Math.Abs(pa - pb) < (la + lb) / 2.0f;
         }
 
         static bool Solapan(Collider2D a, Collider2D b)
         {
             Vector3 pa = a.transform.position;
             Vector3 pb = b.transform.position;
-            return System.Math.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2.0f && System.Math.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2.0f;
+            return Cruzan(pa.x, pb.x, a.size.x, b.size.x) && Cruzan(pa.y, pb.y, a.size.y, b.size.y);
         }
 
         /// <summary>
@@ -124,7 +129,7 @@ namespace UnityEngine
                     {
                         float tope = suelo.transform.position.y + suelo.size.y / 2.0f;
                         // Only from above: the body's bottom was on or over the top before this step.
-                        if (System.Math.Abs(ahora.x - suelo.transform.position.x) < (propio.size.x + suelo.size.x) / 2.0f
+                        if (Cruzan(ahora.x, suelo.transform.position.x, propio.size.x, suelo.size.x)
                             && antes.y - medio >= tope - 0.01f && ahora.y - medio <= tope)
                         {
                             ahora.y = tope + medio;
@@ -157,13 +162,13 @@ namespace UnityEngine
             }
             foreach ((Collider2D a, Collider2D b) in solapados.Except(contactos).ToList())
             {
-                Avisar(a.gameObject, "OnTriggerEnter2D", b);
-                Avisar(b.gameObject, "OnTriggerEnter2D", a);
+                Enviar(new[] { a.gameObject }, "OnTriggerEnter2D", b);
+                Enviar(new[] { b.gameObject }, "OnTriggerEnter2D", a);
             }
             foreach ((Collider2D a, Collider2D b) in contactos.Except(solapados).ToList())
             {
-                Avisar(a.gameObject, "OnTriggerExit2D", b);
-                Avisar(b.gameObject, "OnTriggerExit2D", a);
+                Enviar(new[] { a.gameObject }, "OnTriggerExit2D", b);
+                Enviar(new[] { b.gameObject }, "OnTriggerExit2D", a);
             }
             contactos = solapados;
         }
