@@ -12,10 +12,9 @@ public class FondosM : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
         // Reading material makes a per-renderer instance, so offsets here leave other sprites
         // alone.
-        Fondo = spriteRenderer.material;
+        Fondo = GetComponent<SpriteRenderer>().material;
         XYD = Fondo.mainTextureOffset;
     }
 
